@@ -7,7 +7,10 @@ using FENLETRA.SingletonFrameWork;
 public enum GestureOperationMode
 {
     MoveStar,   // 移动星球
-    MoveField   // 移动星场
+    MoveField,  // 移动星场
+    OneHandedMode,  // 单手模式
+    TwoHandedMode,  // 双手模式
+    MultipointMode  // 多点模式
 }
 
 public class GameManager : SingletonBase<GameManager>

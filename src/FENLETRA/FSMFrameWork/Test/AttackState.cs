@@ -9,7 +9,7 @@ namespace FENLETRA.FSMFrameWork.Test
     /// </summary>
     public class AttackState : FSMBase
     {
-        public AttackState(FSMManager fsmManager) : base(fsmManager) { }
+        public AttackState(FSMManager fsmManager) : base(fsmManager) { curStateID = FSMStateID.AttackState; }
 
         public override void Act(GameObject player, GameObject npc)
         {

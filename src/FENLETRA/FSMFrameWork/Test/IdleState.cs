@@ -9,7 +9,7 @@ namespace FENLETRA.FSMFrameWork.Test
     /// </summary>
     public class IdleState : FSMBase
     {
-        public IdleState(FSMManager fsmManager) : base(fsmManager) { }
+        public IdleState(FSMManager fsmManager) : base(fsmManager) { curStateID = FSMStateID.IdleState; }
 
         public override void Act(GameObject player, GameObject npc)
         {
