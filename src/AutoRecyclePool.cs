@@ -4,10 +4,9 @@ using FENLETRA.ObjectPoolFrameWork;
 public class AutoRecyclePool : MonoBehaviour
 {
     public float recycleTime;
-    private void Start()
+    private void OnEnable()
     {
-        // Runs once per Start, so the timer is set when the component first starts, not on each
-        // reuse from the pool.
+        // Runs on each show, so an effect reused from the pool is recycled again after its time.
         Invoke("Recycle", recycleTime);
     }
 

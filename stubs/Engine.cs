@@ -325,6 +325,8 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject go)
         {
+            // 协程随对象失活而结束
+            timers.RemoveAll(t => t.routine != null && t.owner.gameObject == (object)go);
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
             {
                 Disable(mb);
@@ -338,12 +340,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// OnDisable，并结束它的协程
-        /// </summary>
         internal static void Disable(MonoBehaviour mb)
         {
-            timers.RemoveAll(t => t.owner == (object)mb && t.routine != null);
             if (mb.enableSent)
             {
                 mb.enableSent = false;
@@ -358,6 +356,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb)
                 {
                     Disable(mb);
+                    timers.RemoveAll(t => t.owner == (object)mb);
                 }
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);

@@ -64,6 +64,9 @@ public class PartsTests
         Assert.True(exp.activeSelf);
         Do("frames 20");
         Assert.False(exp.activeSelf);
+        Assert.Same(exp, BRIVATIAPool.ShowGameObjectToName("ExpPlanet", GlobalData.Exps));
+        Do("frames 70");
+        Assert.False(exp.activeSelf);
 
         GameManager manager = GM;
         BRIVATIAPool.HideGameObject(asteroid);
