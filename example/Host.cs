@@ -38,10 +38,17 @@ public static class Host
         {
             Prefab(GlobalData.ItemPath, item.ToString(), Type.GetType(item + ", Game"));
         }
-        foreach (string enemy in new[] { "SmallEnemy", "SmallBoss", "MediumBoss", "LargeBoss" })
+        string[] enemies = { "SmallEnemy", "SmallBoss", "MediumBoss", "LargeBoss" };
+        for (int i = 0; i < enemies.Length; i++)
         {
+            GameObject enemy = Prefab(GlobalData.EnemyPath, enemies[i], Type.GetType(enemies[i] + ", Game"));
             // 大Boss用碰撞，不是触发器
-            Prefab(GlobalData.EnemyPath, enemy, Type.GetType(enemy + ", Game")).GetComponent<Collider2D>().isTrigger = enemy != GlobalData.E_LargeBoss;
+            enemy.GetComponent<Collider2D>().isTrigger = enemies[i] != GlobalData.E_LargeBoss;
+            if (enemy.GetComponent<BossBase>() != null)
+            {
+                // 检视面板里的初始血量：小Boss 2，中Boss 3，大Boss 4（三次攻击后还活着）
+                enemy.GetComponent<BossBase>().maxHp = i + 1;
+            }
         }
         foreach (FieldInfo exp in typeof(GlobalData).GetFields().Where(f => f.Name.StartsWith("FX_Exp")))
         {
@@ -263,6 +270,8 @@ public static class Host
         Place(GlobalData.S_WormHole, GlobalData.StarPath, 0f, 12f);
         Place(GlobalData.E_SmallEnemy, GlobalData.EnemyPath, 3f, -2f);
         Place(GlobalData.E_SmallBoss, GlobalData.EnemyPath, -4f, -4f);
+        Place(GlobalData.E_MediumBoss, GlobalData.EnemyPath, 8f, -6f);
+        Place(GlobalData.E_LargeBoss, GlobalData.EnemyPath, -8f, 8f);
     }
 
     private static void Place(string name, string path, float x, float y)

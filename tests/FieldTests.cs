@@ -149,14 +149,14 @@ public class FieldTests
         Field();
         Do("touch Player WormHole", "frames 1");
         Assert.Equal(2, Scene);
-        Assert.Equal(2, PlayerPrefs.GetInt("NStarField"));
+        Assert.Equal(2, PlayerPrefs.GetInt(GlobalData.NStarField));
         Assert.Equal(1, GM.BouncesNumbers);
 
         Load(27);
         Do("touch Player WormHole", "frames 1");
         Assert.Equal(28, Scene);
-        Assert.Equal(28, PlayerPrefs.GetInt("HideStarField"));
-        Assert.Equal(2, PlayerPrefs.GetInt("NStarField"));
+        Assert.Equal(28, PlayerPrefs.GetInt(GlobalData.HideStarField));
+        Assert.Equal(2, PlayerPrefs.GetInt(GlobalData.NStarField));
     }
 
     [Fact]
@@ -173,9 +173,7 @@ public class FieldTests
     [Fact]
     public void SmallBossLosesAndGainsHpAndBouncesThePlayer()
     {
-        Start();
-        Resources.Load<GameObject>("Enemys/SmallBoss").GetComponent<SmallBoss>().maxHp = 2;
-        Do("click Canvas/PlayBtn", "frames 2");
+        Field();
         Player.r2d.velocity = new Vector2(0f, 3f);
         Do("touch Player SmallBoss");
         Assert.Equal(-3f, Player.r2d.velocity.y);
@@ -187,50 +185,49 @@ public class FieldTests
     }
 
     [Fact]
-    public void MediumBossSpawnsBlackHolesAndLeavesAWormhole()
+    public void FieldBossesMakeBlackHolesAndLeaveAWormhole()
     {
         Field();
-        Do("add Spawner CreateEnemy");
-        BRIVATIAPool.ShowGameObjectToName("MediumBoss", "Enemys");
-        Do("frames 660");
-        Assert.Equal(0, Count("LargeBoss"));
+        Do("add Spawner CreateEnemy", "frames 660");
+        Assert.Equal(1, Count("LargeBoss"));
         Assert.Equal(1, Count("BlackHole"));
-        Do("touch Player MediumBoss");
+        Do("touch Player MediumBoss", "touch Player MediumBoss", "touch Player MediumBoss");
         Assert.Equal(2, Count("WormHole"));
         Assert.Equal(1, Count("ExpMediumBoss"));
+
+        Do("touch Player LargeBoss", "touch Player LargeBoss", "frames 1");
+        Assert.Equal(1, Count("BlackHole"));
+        Do("touch Player LargeBoss", "frames 1");
+        Assert.Equal(2, Count("BlackHole"));
+        Do("touch Player LargeBoss");
+        Assert.Equal(3, Count("WormHole"));
+        Assert.Equal(1, Count("ExpLargeBoss"));
     }
 
     [Fact]
     public void TimedModeSpawnsEnemiesAndLargeBossMakesStars()
     {
         Start();
-        Resources.Load<GameObject>("Enemys/LargeBoss").GetComponent<LargeBoss>().maxHp = 5;
         Load(33);
         Assert.Equal(1, Count("SmallEnemy"));
-        Do("touch Player MediumBoss");
+        Do("touch Player MediumBoss", "touch Player MediumBoss", "touch Player MediumBoss");
         Assert.Equal(0, Count("WormHole"));
         Assert.Equal(1, Count("ExpMediumBoss"));
-
         Do("frames 320");
         Assert.Equal(1, Count("FixedStar"));
-        Do("touch Player LargeBoss", "touch Player LargeBoss", "frames 1");
-        Assert.Equal(0, Count("BlackHole"));
-        Do("touch Player LargeBoss", "frames 1");
-        Assert.Equal(1, Count("BlackHole"));
-        Assert.Equal(1, Count("LargeBoss"));
     }
 
     [Fact]
     public void TimedModeCountsDownAndKeepsTheBestMana()
     {
         Field();
-        PlayerPrefs.SetInt("NStarField", 7);
+        PlayerPrefs.SetInt(GlobalData.NStarField, 7);
         Do("click Canvas/Test/ResetDataBtn");
-        Assert.Equal(1, PlayerPrefs.GetInt("NStarField"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GlobalData.NStarField));
         Do("click Canvas/Test/TimeBtn", "frames 2");
         Assert.Equal(33, Scene);
         Assert.Equal("04:59", Text("Canvas/LeftTimeText"));
-        PlayerPrefs.SetFloat("FENLETRA_Mana", 5f);
+        PlayerPrefs.SetFloat(GlobalData.FENLETRAMana, 5f);
         GM.CurrentMana = 2;
         GM.BouncesNumbers = 3;
         Do("frames 1");
@@ -247,8 +244,8 @@ public class FieldTests
     public void ProgressBouncesPassesAndManaKeepTheirBounds()
     {
         Start();
-        PlayerPrefs.SetInt("NStarField", 40);
-        PlayerPrefs.SetInt("HideStarField", 40);
+        PlayerPrefs.SetInt(GlobalData.NStarField, 40);
+        PlayerPrefs.SetInt(GlobalData.HideStarField, 40);
         Assert.Equal(33, GM.GetStarField());
         Assert.Equal(33, GM.GetHideStarField());
         Load(25);

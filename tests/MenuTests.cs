@@ -8,8 +8,8 @@ using static Play;
 
 public class MenuTests
 {
-    const string Passes = "FENLETRA_星球吞噬者_StarfieldTeleportNumbers";
-    const string NextLife = "FENLETRA_星球吞噬者_NextLifeTime";
+    const string Passes = GlobalData.StarfieldTeleportNumbers;
+    const string NextLife = GlobalData.NextLifeTime;
 
     static void NextRefillIn(int minutes)
     {
@@ -19,7 +19,7 @@ public class MenuTests
     [Fact]
     public void PlaySpendsAPassAndLoadsTheSavedField()
     {
-        Start(() => PlayerPrefs.SetInt("NStarField", 5));
+        Start(() => PlayerPrefs.SetInt(GlobalData.NStarField, 5));
         GM.isGameOver = true;
         Do("click Canvas/PlayBtn", "frames 1");
         Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
@@ -100,10 +100,10 @@ public class MenuTests
     public void ANewDayResetsTheDaysAdCount()
     {
         int otherDay = DateTime.Now.Day % 28 + 1;
-        Start(() => PlayerPrefs.SetInt("FENLETRA_星球吞噬者_Today", otherDay));
+        Start(() => PlayerPrefs.SetInt(GlobalData.Today, otherDay));
         bool reset = DateTime.Now.Hour >= 1;
-        Assert.Equal(reset ? DateTime.Now.Day : otherDay, PlayerPrefs.GetInt("FENLETRA_星球吞噬者_Today"));
-        Assert.Equal(reset ? 6 : 0, PlayerPrefs.GetInt("FENLETRA_星球吞噬者_ADCountToday"));
+        Assert.Equal(reset ? DateTime.Now.Day : otherDay, PlayerPrefs.GetInt(GlobalData.Today));
+        Assert.Equal(reset ? 6 : 0, PlayerPrefs.GetInt(GlobalData.ADCountToday));
     }
 
     [Fact]
@@ -120,16 +120,16 @@ public class MenuTests
     [Fact]
     public void ModeTogglesSetAndSaveTheMode()
     {
-        Start(() => PlayerPrefs.SetInt("FENLETRA_星球吞噬者_Toggle3", 1));
+        Start(() => PlayerPrefs.SetInt(GlobalData.Toggle + "3", 1));
         Assert.Equal(GestureOperationMode.MultipointMode, GM.OperationMode);
         Do("toggle Canvas/1 on");
         Assert.Equal(GestureOperationMode.OneHandedMode, GM.OperationMode);
         Do("toggle Canvas/2 on");
         Assert.Equal(GestureOperationMode.TwoHandedMode, GM.OperationMode);
-        Assert.Equal(1, PlayerPrefs.GetInt("FENLETRA_星球吞噬者_Toggle2"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GlobalData.Toggle + "2"));
         Do("toggle Canvas/2 off");
         Assert.Equal(GestureOperationMode.TwoHandedMode, GM.OperationMode);
-        Assert.Equal(0, PlayerPrefs.GetInt("FENLETRA_星球吞噬者_Toggle2"));
+        Assert.Equal(0, PlayerPrefs.GetInt(GlobalData.Toggle + "2"));
     }
 
     [Fact]
