@@ -14,9 +14,9 @@ public class BossBase : MonoBehaviour
     /// </summary>
     private int currentHP;
 
-    private void Awake()
+    private void OnEnable()
     {
-        // HP is set once, on Awake.
+        // HP is set on each show, so a boss reused from the pool starts with full HP.
         currentHP = maxHp; 
     }
 

@@ -54,9 +54,8 @@ public class Chuangsheng : ItemBase
     void CreateStar()
     {
         int value = Random.Range(1, 101);
-        // Point at a random direction, its distance scaled into 3 to 5 by default, e.g. a unit
-        // vector of length 0.5 times 4 gives 2 units out.
-        var pos = transform.position + ((Vector3)Random.insideUnitCircle * Random.Range(minRange, maxRange));
+        // A random direction of length 1, scaled to a distance of 3 to 5 by default.
+        var pos = transform.position + (((Vector3)Random.insideUnitCircle).normalized * Random.Range(minRange, maxRange));
         GameObject star = null;
         // Thresholds on 1 to 100: asteroid 30%, planet 25%, fixed star 20%, black hole 15%,
         // wormhole 10%.

@@ -69,10 +69,24 @@ public class UnityAd : MonoBehaviour, IUnityAdsListener
             currentADCount = ADCount;
             PlayerPrefs.SetInt("FENLETRA_星球吞噬者_ADCountToday", currentADCount);
         }
+        //今天还能看的次数
+        currentADCount = PlayerPrefs.GetInt("FENLETRA_星球吞噬者_ADCountToday", ADCount);
+    }
+
+    private void OnDestroy()
+    {
+        //随场景销毁时移除监听，不再接收广告消息
+        Advertisement.RemoveListener(this);
     }
 
     void ShowRewardedVideo()
     {
+        if (currentADCount <= 0)
+        {
+            Information.ShowInformationBox("今天的广告次数已经用完了，明天再来吧！");
+            return;
+        }
+        currentADCount--;
         PlayerPrefs.SetInt("FENLETRA_星球吞噬者_ADCountToday", currentADCount);
         Advertisement.Show(placementId);
     }

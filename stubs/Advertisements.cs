@@ -33,13 +33,18 @@ namespace UnityEngine.Advertisements
         }
 
         /// <summary>
-        /// 已销毁的监听者（随场景卸载的脚本）不再收到消息
+        /// 与 SDK 一样，监听者一直收到消息，直到用 RemoveListener 移除（哪怕它已随场景销毁）
         /// </summary>
-        private static IUnityAdsListener[] Listeners => listeners.FindAll(l => !(l is Object o) || o).ToArray();
+        private static IUnityAdsListener[] Listeners => listeners.ToArray();
 
         public static void AddListener(IUnityAdsListener listener)
         {
             listeners.Add(listener);
+        }
+
+        public static void RemoveListener(IUnityAdsListener listener)
+        {
+            listeners.Remove(listener);
         }
 
         public static void Initialize(string gameId, bool testMode)

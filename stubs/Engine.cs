@@ -356,6 +356,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb)
                 {
                     Disable(mb);
+                    SendDestroy(mb);
                     timers.RemoveAll(t => t.owner == (object)mb);
                 }
                 c.destroyed = true;
@@ -377,12 +378,27 @@ namespace UnityEngine
 
         private static void MarkDestroyed(GameObject go)
         {
+            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
+            {
+                SendDestroy(mb);
+            }
             go.destroyed = true;
             sceneObjects.Remove(go);
             timers.RemoveAll(t => t.owner.gameObject == (object)go);
             foreach (Transform child in go.transform)
             {
                 MarkDestroyed(child.gameObject);
+            }
+        }
+
+        /// <summary>
+        /// 收到过 Awake 的脚本在销毁时收到 OnDestroy
+        /// </summary>
+        private static void SendDestroy(MonoBehaviour mb)
+        {
+            if (mb.awoken)
+            {
+                Send(mb, "OnDestroy");
             }
         }
 

@@ -215,6 +215,9 @@ public class FieldTests
         Assert.Equal(1, Count("ExpMediumBoss"));
         Do("frames 320");
         Assert.Equal(1, Count("FixedStar"));
+        // 60 秒后死过的中Boss从池里再出来，血量是满的
+        Do("frames 56 1", "touch Player MediumBoss");
+        Assert.Equal(1, Count("MediumBoss"));
     }
 
     [Fact]

@@ -65,18 +65,30 @@ public class MenuTests
     }
 
     [Fact]
-    public void FinishedAdGivesBouncesAndAPass()
+    public void FinishedAdGivesBouncesAndAPassUpToTheDaysCount()
     {
         Start(() =>
         {
             PlayerPrefs.SetInt(Passes, 5);
             NextRefillIn(20);
+            PlayerPrefs.SetInt(GlobalData.Today, DateTime.Now.Day);
+            PlayerPrefs.SetInt(GlobalData.ADCountToday, 2);
         });
         Assert.True(Get<Button>("Canvas/AdBtn").interactable);
         Do("click Canvas/AdBtn");
         Assert.Equal(2, GM.BouncesNumbers);
         Assert.Equal(6, GM.StarfieldTeleportNumbers);
         Assert.Equal("谢谢观看，送您一些小奖励，祝你游戏愉快！", Text("Canvas/InformationBox/InformationText"));
+
+        // 重新载入菜单后，旧的广告按钮不再领奖，剩下的次数从存档读出
+        Load(0);
+        Do("click Canvas/AdBtn");
+        Assert.Equal(4, GM.BouncesNumbers);
+        Assert.Equal(7, GM.StarfieldTeleportNumbers);
+        Assert.Equal(0, PlayerPrefs.GetInt(GlobalData.ADCountToday));
+        Do("click Canvas/AdBtn");
+        Assert.Equal(4, GM.BouncesNumbers);
+        Assert.Equal("今天的广告次数已经用完了，明天再来吧！", Text("Canvas/InformationBox/InformationText"));
     }
 
     [Fact]

@@ -226,6 +226,16 @@ public class PartsTests
         Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, merged.sharedMesh.GetTriangles(0));
         Assert.Same(first, merged.materials[0]);
         Assert.Empty(body.transform);
+
+        // 根对象自己带蒙皮时，它留下来做合并后的渲染器
+        GameObject skinned = new GameObject("Skinned");
+        SkinnedMeshRenderer own = skinned.AddComponent<SkinnedMeshRenderer>();
+        own.sharedMesh = Quad(0, 1, 2);
+        own.materials = new[] { first };
+        skinned.AddComponent<CombineToMesh>();
+        Do("frames 1");
+        Assert.True(skinned != null);
+        Assert.Equal(3, own.sharedMesh.vertices.Length);
     }
 
     [Fact]

@@ -45,8 +45,12 @@ namespace FENLETRA.OptimizationFrameWork
                     combineInstances.Add(ci);
                 }
                 // Object.Destroy is deferred to the end of the frame, so this renderer's
-                // sharedMesh stays readable for the combine below.
-                Object.Destroy(smrs[i].gameObject);
+                // sharedMesh stays readable for the combine below. A renderer on the root itself is
+                // kept and reused below.
+                if (smrs[i].gameObject != _go)
+                {
+                    Object.Destroy(smrs[i].gameObject);
+                }
             }
             // Reuses a renderer already on the root, otherwise adds one.
             SkinnedMeshRenderer rendererMerge = _go.GetComponent<SkinnedMeshRenderer>();
