@@ -71,8 +71,7 @@ public class LargeBoss : BossBase
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        string name = collision.gameObject.tag;
-        switch (name)
+        switch (collision.gameObject.tag)
         {
             case "Player":
                 // The hit is counted before Damage, so the black hole count includes the fatal

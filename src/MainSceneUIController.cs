@@ -45,8 +45,7 @@ public class MainSceneUIController : MonoBehaviour
         }
         else
         {
-            string swer = "请放下手机，运动下身体后再来游戏吧！";
-            informationBox.ShowInformationBox(swer);
+            informationBox.ShowInformationBox("请放下手机，运动下身体后再来游戏吧！");
         }
     }
 }

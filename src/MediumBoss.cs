@@ -71,8 +71,7 @@ public class MediumBoss : BossBase
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        string name = collision.gameObject.tag;
-        switch (name)
+        switch (collision.gameObject.tag)
         {
             case "Player":
                 PlayerController.Instance.TriggerReverseRebound();

@@ -19,10 +19,9 @@ public class SetOperationMode : MonoBehaviour
         // The state is stored per toggle, under a key suffixed with the object's name. A missing
         // key reads 0, which means off.
         var valueInt = PlayerPrefs.GetInt("FENLETRA_星球吞噬者_Toggle" + gameObject.name, 0);
-        bool valueBool = valueInt == 0 ? false : true;
         // The listener is already attached, so a saved "on" that changes isOn also applies its
         // mode to GameManager at startup.
-        thisToggle.isOn = valueBool;
+        thisToggle.isOn = valueInt != 0;
     }
 
     /// <param name="isOn">打开按钮，也会执行一次，具体的判断需要自己编写</param>

@@ -9,8 +9,7 @@ public class SmallBoss : BossBase
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        string name = collision.gameObject.tag;
-        switch (name)
+        switch (collision.gameObject.tag)
         {
             case "Player":
                 PlayerController.Instance.TriggerReverseRebound();

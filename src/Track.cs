@@ -15,8 +15,7 @@ public class Track : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        var tag = collision.tag;
-        switch (tag)
+        switch (collision.tag)
         {
             case "WormHole":
             case "MediumBoss":

@@ -46,8 +46,7 @@ public class UnityAd : MonoBehaviour, IUnityAdsListener
         // keeps its state from above.
         if (string.IsNullOrEmpty(gameId))
         {
-            var errorStr = "请填写游戏ID！";
-            Information.ShowInformationBox(errorStr);
+            Information.ShowInformationBox("请填写游戏ID！");
         }
         else
         {
@@ -97,8 +96,7 @@ public class UnityAd : MonoBehaviour, IUnityAdsListener
         // message.
         if (showResult == ShowResult.Finished)
         {
-            var informationStr = "谢谢观看，送您一些小奖励，祝你游戏愉快！";
-            Information.ShowInformationBox(informationStr);
+            Information.ShowInformationBox("谢谢观看，送您一些小奖励，祝你游戏愉快！");
             GameManager.Instance.BouncesNumbers += 2;
             // This pass is added directly, so the count can go above 10. DevourCount's limit
             // applies only to timed refills.
@@ -106,13 +104,11 @@ public class UnityAd : MonoBehaviour, IUnityAdsListener
         }
         else if (showResult == ShowResult.Skipped)
         {
-            var informationStr = "不好意思哦，因为没有完整的看完这个广告所有没有奖励了！";
-            Information.ShowInformationBox(informationStr);
+            Information.ShowInformationBox("不好意思哦，因为没有完整的看完这个广告所有没有奖励了！");
         }
         else if (showResult == ShowResult.Failed)
         {
-            var informationStr = "不好意思哦，由于未知的错误，这个广告放不了了！";
-            Information.ShowInformationBox(informationStr);
+            Information.ShowInformationBox("不好意思哦，由于未知的错误，这个广告放不了了！");
         }
     }
 
@@ -129,8 +125,7 @@ public class UnityAd : MonoBehaviour, IUnityAdsListener
     public void OnUnityAdsDidError(string message)
     {
         // Every SDK error is shown with the same network message.
-        var informationStr = "广告加载失败，请检查网络！";
-        Information.ShowInformationBox(informationStr);
+        Information.ShowInformationBox("广告加载失败，请检查网络！");
     }
 
     public void OnUnityAdsDidStart(string placementId)
