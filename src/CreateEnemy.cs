@@ -101,24 +101,24 @@ public class CreateEnemy : MonoBehaviour
     /// </summary>
     private void ChuangshengEnemy (string enemyName)
     {
-		GameObject ypool = BRIVATIAPool.ShowGameObjectToName(enemyName, "Enemys");
+		GameObject enemy = BRIVATIAPool.ShowGameObjectToName(enemyName, "Enemys");
 		// Integer range, so spawns fall from -115 to 114 on each axis.
 		Vector3 v3 = new Vector3(Random.Range(-115, 115), Random.Range(-115, 115), 0);
-		ypool.transform.position = v3;
+		enemy.transform.position = v3;
 		//获取当前的首领脚本，当脚本不为空运行ShowInit方法
-		BossBase ss = ypool.GetComponent<BossBase>();
+		BossBase boss = enemy.GetComponent<BossBase>();
 		// The boss component is checked first. An object with both components gets only the boss
 		// ShowInit.
-		if (ss != null)
+		if (boss != null)
 		{
-			ss.ShowInit();
+			boss.ShowInit();
 			return;
 		}
 		//获取当前的小怪脚本，当脚本不为空运行ShowInit方法
-		SmallEnemy v = ypool.GetComponent<SmallEnemy>();
-		if (v != null)
+		SmallEnemy smallEnemy = enemy.GetComponent<SmallEnemy>();
+		if (smallEnemy != null)
 		{
-			v.ShowInit();
+			smallEnemy.ShowInit();
 			return;
 		}
 		Debug.LogError("当前敌人没有SmallEnemy脚本或没有BossBase基类脚本请检查！");

@@ -54,9 +54,9 @@ public class LargeBoss : BossBase
         else
         {
            // Stars appear at half the range, 0.5–2.5 units with the defaults.
-           Vector3 xingohePos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange*0.5f,maxRange*0.5f));
+           Vector3 xinghePos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange*0.5f,maxRange*0.5f));
            GameObject xinghePool=BRIVATIAPool.ShowGameObjectToName("FixedStar", "Stars");
-            xinghePool.transform.position = xingohePos;
+            xinghePool.transform.position = xinghePos;
             xingheTimer = createTime;
         }
         // With minAttackCount 3, every third player hit leaves a black hole 1–5 units away.
@@ -104,9 +104,9 @@ public class LargeBoss : BossBase
         // Scene 33 is the timed-spawn level in CreateEnemy, and it leaves no wormhole.
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex!=33)
         {
-			Vector3 boss_Pos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange * 0.5f, maxRange * 0.5f));
-			GameObject heidongPool = BRIVATIAPool.ShowGameObjectToName("WormHole", "Stars");
-			heidongPool.transform.position = boss_Pos;
+			Vector3 wormHolePos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange * 0.5f, maxRange * 0.5f));
+			GameObject wormHolePool = BRIVATIAPool.ShowGameObjectToName("WormHole", "Stars");
+			wormHolePool.transform.position = wormHolePos;
 		}
 	
 		//爆炸生成

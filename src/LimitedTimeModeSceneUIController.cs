@@ -67,9 +67,9 @@ public class LimitedTimeModeSceneUIController : MonoBehaviour
         {
             currentLeftTime -= Time.deltaTime;
             // For example, 125.7 s gives 2 minutes, and 125 - 120 = 5 seconds, shown as "02:05".
-            int temp = (int)(currentLeftTime / 60);//s->m
-            int temp2 = (int)currentLeftTime - temp * 60;//减去m,得到s
-            LeftTimeText.text = string.Format("{0}:{1}", temp.ToString("00"), temp2.ToString("00"));//显示游戏剩余时间
+            int minutes = (int)(currentLeftTime / 60);//s->m
+            int seconds = (int)currentLeftTime - minutes * 60;//减去m,得到s
+            LeftTimeText.text = string.Format("{0}:{1}", minutes.ToString("00"), seconds.ToString("00"));//显示游戏剩余时间
             // The round ends once half a second or less remains, while the display already reads
             // 00:00 because of the int truncation above.
             if (currentLeftTime <= 0.5)

@@ -107,9 +107,9 @@ public class MediumBoss : BossBase
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex!=33)
         {
 			// The wormhole lands at half the black hole range, 2.5–5 units with the defaults.
-			Vector3 boss_Pos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange * 0.5f, maxRange * 0.5f));
-			GameObject heidongPool = BRIVATIAPool.ShowGameObjectToName("WormHole", "Stars");
-			heidongPool.transform.position = boss_Pos;
+			Vector3 wormHolePos = transform.position + (Vector3)(Random.insideUnitCircle * Random.Range(minRange * 0.5f, maxRange * 0.5f));
+			GameObject wormHolePool = BRIVATIAPool.ShowGameObjectToName("WormHole", "Stars");
+			wormHolePool.transform.position = wormHolePos;
 		}
 	
 		//爆炸生成

@@ -6,9 +6,9 @@ public class TimeTest : MonoBehaviour
 {
     public TimeSpan recoveryTime = new TimeSpan(0, 0, 10);//回复一点体力的时间;
     public DateTime nextLifeTime;//下一次回复体力的时间点
-    private readonly int maxA = 10;//最大体力数
+    private readonly int maxStamina = 10;//最大体力数
     public Text numberText;//体力的数值文本
-    private int a;//当前体力数
+    private int stamina;//当前体力数
     private Text timeText;
 
     // Start is called before the first frame update
@@ -22,21 +22,21 @@ public class TimeTest : MonoBehaviour
         {
             nextLifeTime = DateTime.FromBinary(Int64.Parse(dateString));
         }
-        a = PlayerPrefs.GetInt("A", 0);
+        stamina = PlayerPrefs.GetInt("A", 0);
     }
 
     // Update is called once per frame
     void Update()
     {
         // Catches up every interval missed while away; e.g. 35 seconds elapsed at 10 seconds per
-        // point adds 3, stopping at maxA.
-        while (a < maxA && nextLifeTime <= DateTime.Now)
+        // point adds 3, stopping at maxStamina.
+        while (stamina < maxStamina && nextLifeTime <= DateTime.Now)
         {
-            a += 1;
-            PlayerPrefs.SetInt("A", a);
+            stamina += 1;
+            PlayerPrefs.SetInt("A", stamina);
             nextLifeTime = nextLifeTime + recoveryTime;
         }
-        if (a < maxA)
+        if (stamina < maxStamina)
         {
             // Only Minutes and Seconds are shown, so a wait of an hour or more would display
             // wrapped values.
@@ -46,7 +46,7 @@ public class TimeTest : MonoBehaviour
                 timeText.text = string.Format("{0:00}:{1:00}", ts.Minutes, ts.Seconds);
             }
         }
-        if (a >= maxA)
+        if (stamina >= maxStamina)
         {
             // While full the next refill keeps sliding forward, so the first refill after spending
             // comes one full interval later.
@@ -55,22 +55,23 @@ public class TimeTest : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0))//体力减一
         {
-            // Mouse buttons change the count without bounds; it can go below zero or above maxA.
-            a -= 1;
-            PlayerPrefs.SetInt("A", a);
+            // Mouse buttons change the count without bounds; it can go below zero or above
+            // maxStamina.
+            stamina -= 1;
+            PlayerPrefs.SetInt("A", stamina);
         }
         if (Input.GetMouseButtonDown(1))//体力加一
         {
-            a += 1;
-            PlayerPrefs.SetInt("A", a);
+            stamina += 1;
+            PlayerPrefs.SetInt("A", stamina);
         }
-        numberText.text = a.ToString();//数字显示
+        numberText.text = stamina.ToString();//数字显示
     }
     //游戏退出的时候保存数值和时间
     private void OnApplicationQuit()
     {
         // Stored as the ToBinary Int64 in text, matching the Int64.Parse in Start.
         PlayerPrefs.SetString("NextLifeTime", nextLifeTime.ToBinary().ToString());
-        PlayerPrefs.SetInt("A", a);
+        PlayerPrefs.SetInt("A", stamina);
     }
 }
