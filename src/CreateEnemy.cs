@@ -50,10 +50,10 @@ public class CreateEnemy : MonoBehaviour
         {
 			// Each type spreads its maximum count over 300 seconds. A maximum of 60 gives one
 			// every 5 seconds.
-			CreateSmallEnemyTime = 300f / MaxSmallEnemy;
-			CreateSmallBossTime = 300f /MaxSmallBoss;
-			CreateMediumBossTime = 300f / MaxMediumBoss;
-			CreateLargeBossTime = 300f / MaxLargeBoss;
+			CreateSmallEnemyTime = GlobalData.TimeLimit / MaxSmallEnemy;
+			CreateSmallBossTime = GlobalData.TimeLimit / MaxSmallBoss;
+			CreateMediumBossTime = GlobalData.TimeLimit / MaxMediumBoss;
+			CreateLargeBossTime = GlobalData.TimeLimit / MaxLargeBoss;
 			//指定时间循环创建
 			InvokeRepeating("CreateSmallEnemy",0, CreateSmallEnemyTime);
 			InvokeRepeating("CreateSmallBoss", 0, CreateSmallBossTime);

@@ -37,14 +37,14 @@ public class DevourCount : MonoBehaviour
     {
         // This catches up on elapsed time. Starting 75 minutes past nextLifeTime with 5 passes, it
         // grants 3, and the next one is 15 minutes away.
-        while (GameManager.Instance.StarfieldTeleportNumbers < 10 && nextLifeTime <= DateTime.Now)
+        while (GameManager.Instance.StarfieldTeleportNumbers < GameManager.MaxStarfieldTeleportNumbers && nextLifeTime <= DateTime.Now)
         {
             GameManager.Instance.StarfieldTeleportNumbers++;
             nextLifeTime += recoveryTime;
         }
 
         //如果没有满就开始回复,时间最大为recoveryTime
-        if (GameManager.Instance.StarfieldTeleportNumbers < 10)
+        if (GameManager.Instance.StarfieldTeleportNumbers < GameManager.MaxStarfieldTeleportNumbers)
         {
             TimeSpan time = nextLifeTime - DateTime.Now;
             if (time.TotalSeconds > 0)
@@ -54,7 +54,7 @@ public class DevourCount : MonoBehaviour
         }
 
         //计数器要满时，就停止
-        if (GameManager.Instance.StarfieldTeleportNumbers >= 10)
+        if (GameManager.Instance.StarfieldTeleportNumbers >= GameManager.MaxStarfieldTeleportNumbers)
         {
             // While full, the timer is pushed to now + 30 minutes every frame, so the first refill
             // after spending a pass comes a full half hour later.

@@ -13,9 +13,9 @@ public class LimitedTimeModeSceneUIController : MonoBehaviour
     /// </summary>
     private float currentLeftTime;
     /// <summary>
-    /// In seconds: 60 * 5 is 300, which shows as "05:00".
+    /// In seconds: GlobalData.TimeLimit is 300, which shows as "05:00".
     /// </summary>
-    public float TimeLimit = 60 * 5;//游戏时间限制
+    public float TimeLimit = GlobalData.TimeLimit;//游戏时间限制
 
     private GameObject PausePanel;
     GameObject oneHandedModeObj;//单手操作提醒对象
