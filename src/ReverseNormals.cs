@@ -6,7 +6,7 @@ using UnityEngine;
 [RequireComponent (typeof(MeshFilter))]
 public class ReverseNormals : MonoBehaviour {
 	void Start () {
-        MeshFilter filter = GetComponent(typeof(MeshFilter)) as MeshFilter;
+        MeshFilter filter = GetComponent<MeshFilter>();
         if (filter != null)
         {
             // Reading filter.mesh gives this object its own mesh instance, so the shared asset

@@ -261,11 +261,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         /// <summary>
         /// 浅拷贝字段，复制品的生命周期从头开始
         /// </summary>
